@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Kinds of player interaction an object supports.
+/// </summary>
+public enum Interaction
+{
+    Toggle,
+    Rotate,
+    Slide,
+    Grab
+}
+
+/// <summary>
+/// Explicit numeric values, which must stay in step with the project's layer indices.
+/// </summary>
+public enum Layers
+{
+    Default = 0,
+    Grabbed = 8
+}
