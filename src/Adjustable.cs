@@ -19,3 +19,11 @@ public enum Layers
     Default = 0,
     Grabbed = 8
 }
+
+/// <summary>
+/// An object that still needs putting right until IsAdjusted is true.
+/// </summary>
+public class Adjustable : MonoBehaviour
+{
+    public bool IsAdjusted { get; set; }
+}

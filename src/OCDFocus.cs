@@ -93,9 +93,8 @@ public class OCDFocus : MonoBehaviour
         }
 
         transform.Rotate(angleStep.Value * normal);
-        // rotationCount is compared before it is incremented, so the lock engages on the frame
-        // when the count reaches rotationSteps.
-        if (rotationCount++ == rotationSteps)
+        // The lock engages on the frame of the last of rotationSteps turns.
+        if (++rotationCount == rotationSteps)
         {
             isCameraLocked = true;
             angleStep = null;
