@@ -24,11 +24,11 @@ void Step(string what, int frames, bool fire1 = false)
     if (fire1) Input.buttons.Add("Fire1");
     else Input.buttons.Clear();
     scene.Frames(frames);
-    Console.WriteLine($"{what,-22} {scene.player.transform.position} {scene.AngleOff:F1}° off, light on " +
+    Console.WriteLine($"{what,-22} {scene.player.transform.position} {scene.AngleOff:F1}° off, light " +
         $"{scene.lamp.GetComponent<Light>().enabled}, adjusted {scene.lightSwitch.GetComponent<Adjustable>().IsAdjusted}");
 }
 
-// Unity's part: a player walking toward the switch of a lamp, then Awake, Start and Update frames.
+// Unity's part: a player and a lamp's switch, Awake, Start, then Update frames.
 public class Scene
 {
     public readonly GameObject player = new(), lightSwitch = new(), lamp = new();

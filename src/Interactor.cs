@@ -26,7 +26,8 @@ public class Interactor : MonoBehaviour
         if (IsInteracting || pointedObject == null) return;
 
         IsInteracting = true;
-        pointedObject.GetComponent<ToggleInteractable>()?.Toggle();
+        var toggle = pointedObject.GetComponent<ToggleInteractable>();
+        if (toggle != null) toggle.Toggle();
         var adjustable = pointedObject.GetComponent<Adjustable>();
         if (adjustable != null) adjustable.IsAdjusted = true;
     }
