@@ -39,9 +39,9 @@ public class OCDFocus : MonoBehaviour
         foreach (var adjustable in adjustables)
         {
             if (
+                adjustable != null &&
                 adjustable.GetComponent<Renderer>().isVisible &&
                 Vector3.Distance(adjustable.transform.position, transform.position) < distance &&
-                adjustable != null &&
                 !adjustable.IsAdjusted &&
                 adjustable.enabled &&
                 !interactor.IsInteracting
@@ -76,6 +76,7 @@ public class OCDFocus : MonoBehaviour
                 oldPointedObject = null;
             }
             rotationCount = 0;
+            angleStep = null;
             return;
         }
 
@@ -89,7 +90,6 @@ public class OCDFocus : MonoBehaviour
             angleStep = Vector3.Angle(transform.forward, obj.transform.position - transform.position) / rotationSteps;
             normal = Vector3.Cross(transform.forward, obj.transform.position - transform.position);
             normal.Normalize();
-            if (Vector3.Dot(normal, Vector3.up) < 0) normal = new Vector3(normal.x, -normal.y, normal.z);
         }
 
         transform.Rotate(angleStep.Value * normal);

@@ -88,7 +88,6 @@ namespace UnityEngine
 
         public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
 
-        public static Vector3 up => new(0, 1, 0);
         public float magnitude => MathF.Sqrt(Dot(this, this));
 
         public void Normalize() => this = magnitude > 1E-05f ? this * (1 / magnitude) : default;

@@ -58,10 +58,11 @@ public class GameTests
     public void FocusTurnsOntoTheSwitchInTenStepsAndHoldsTheViewUntilFire1AdjustsIt()
     {
         var scene = new Scene(x += 100);
+        scene.lightSwitch.transform.position -= new Vector3(2, 0, 0);
         Input.axes["Vertical"] = 1;
         scene.Frames(12);
         var pulledAt = scene.player.transform.position;
-        scene.Frames(10);
+        scene.Frames(9);
         Assert.Equal((pulledAt, 0), (scene.player.transform.position, MathF.Round(scene.AngleOff)));
         Input.buttons.Add("Fire1");
         Input.axes["Mouse X"] = 45;
