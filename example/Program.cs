@@ -42,7 +42,7 @@ public class Scene
         player.AddComponent<Interactor>();
         player.AddComponent<OCDFocus>();
         player.AddComponent<MusicContext>();
-        lightSwitch.transform.position = new Vector3(x + 1, 0, 4);
+        lightSwitch.transform.position = new Vector3(x - 1, 0, 4);
         lightSwitch.AddComponent<Renderer>();
         lightSwitch.AddComponent<Collider>();
         lightSwitch.AddComponent<ToggleInteractable>();

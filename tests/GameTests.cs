@@ -58,7 +58,6 @@ public class GameTests
     public void FocusTurnsOntoTheSwitchInTenStepsAndHoldsTheViewUntilFire1AdjustsIt()
     {
         var scene = new Scene(x += 100);
-        scene.lightSwitch.transform.position -= new Vector3(2, 0, 0);
         Input.axes["Vertical"] = 1;
         scene.Frames(12);
         var pulledAt = scene.player.transform.position;
